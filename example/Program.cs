@@ -16,14 +16,14 @@ public static class Program
     // fish (commands from standard input), cuber or wall
     public static void Main(string[] args)
     {
-        string job = args.Length > 0 ? args[0] : "fish";
-        if (job == "cuber")
+        string scene = args.Length > 0 ? args[0] : "fish";
+        if (scene == "cuber")
         {
             Engine.Clear();
             new GameObject("Cuber").AddComponent<Cuber>();
             PrintMade(1);
         }
-        else if (job == "wall")
+        else if (scene == "wall")
         {
             Engine.Clear();
             GameObject brick = GameObject.CreatePrimitive(PrimitiveType.Cube); // the prefab

@@ -4,13 +4,13 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The jobs of ../shared/JOBS.md, each through the example's own scene and commands
-public class JobTests
+// What the scripts do, each through the example's own scene and commands
+public class ScriptTests
 {
     private UIManager uim;
     private Transform fish, shark, cam;
 
-    public JobTests()
+    public ScriptTests()
     {
         Program.FishScene();
         uim = Object.FindObjectOfType<UIManager>();
